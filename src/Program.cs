@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+
+
+namespace BestSinger
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [MTAThread]
+        static void Main()
+        {
+            Application.Run(new Main());                                         
+        }
+    }
+}
