@@ -456,14 +456,14 @@ namespace BestSinger {
 			}
 		}
 
-		private static object NumberValue(string value) {
+		internal static object NumberValue(string value) {
 			string v = value.Trim();
 			if (v == "" || v == "null")
 				return DBNull.Value;
 			return v;
 		}
 
-		private void InsertSong(SqlCeCommand cmd, string title, string singer, string lyric, string type, string tj, string ky, string memo, string albumCode) {
+		internal void InsertSong(SqlCeCommand cmd, string title, string singer, string lyric, string type, string tj, string ky, string memo, string albumCode) {
 			cmd.CommandText = String.Format("INSERT INTO song(title, singer, lyric, type, tj, ky, memo, albumCode) VALUES(@title, @singer, @lyric, @type, @tj, @ky, @memo, {0})", albumCode);
 			cmd.Parameters.Clear();
 			cmd.Parameters.AddWithValue("@title", title);
