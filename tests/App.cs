@@ -33,12 +33,18 @@ namespace BestSinger.Tests
 
         public static T Get<T>(object o, string field)
         {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
         }
 
         public static object Call(object o, string method, params object[] args)
         {
             MethodInfo m = o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .Concat(o.GetType().BaseType.GetMethods(BindingFlags.NonPublic | BindingFlags.Instance))
                 .First(x => x.Name == method && x.GetParameters().Length == args.Length
                     && x.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
             return m.Invoke(o, args);
