@@ -119,6 +119,7 @@ namespace BestSinger.Tests
             List<string> seen = new List<string>();
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             HashSet<Form> done = new HashSet<Form>();
+            Exception failed = null;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -130,7 +131,11 @@ namespace BestSinger.Tests
                     lock (seen)
                         seen.Add(text != null ? (string)text.GetValue(f) : f.Text);
                     Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : No;
-                    f.BeginInvoke((Action)(() => answer(f)));
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        try { answer(f); }
+                        catch (Exception e) { failed = failed ?? e; f.Close(); }
+                    }));
                 }
             };
             timer.Start();
@@ -143,6 +148,8 @@ namespace BestSinger.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            if (failed != null)
+                throw new Exception("a dialog's answer failed", failed);
             return seen;
         }
 

@@ -57,15 +57,8 @@ namespace BestSinger.Tests
         {
             Main main = StartWithSongs();
             Common.SongNumNullView = "Y";
-            try
-            {
-                Click(main, "btnSongSearch_Click");
-                Assert.Equal(new[] { "100 가을 편지", " 겨울", "200 봄 노래" }, Sorted(main));
-            }
-            finally
-            {
-                Common.SongNumNullView = "N";
-            }
+            Click(main, "btnSongSearch_Click");
+            Assert.Equal(new[] { "100 가을 편지", " 겨울", "200 봄 노래" }, Sorted(main));
         }
 
         [Fact]
@@ -78,15 +71,8 @@ namespace BestSinger.Tests
             Assert.Equal("노래목록 - 검색(가수):김가", Get<Label>(main, "lblSongListTitle").Text);
 
             Common.SongSearchType = "all";
-            try
-            {
-                Assert.Equal(new[] { "100 가을 편지" }, Search(main, "제목", "편지"));
-                Assert.Equal(new[] { "100 가을 편지", "200 봄 노래" }, Search(main, "가수", "가수"));
-            }
-            finally
-            {
-                Common.SongSearchType = "left";
-            }
+            Assert.Equal(new[] { "100 가을 편지" }, Search(main, "제목", "편지"));
+            Assert.Equal(new[] { "100 가을 편지", "200 봄 노래" }, Search(main, "가수", "가수"));
         }
 
         [Fact]
