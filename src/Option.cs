@@ -726,7 +726,7 @@ namespace BestSinger
                                 }
                                 else
                                 {
-                                    MessageBox.Show(string.Format("총 {0}개를 받아왔습니다.", receiveCount), "받아오기 알림");
+                                    MessageBox.Show(string.Format("총 {0}개를 받아왔습니다.", receiveCount - 1), "받아오기 알림");
                                 }
                                 break;
                             }

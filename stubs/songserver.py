@@ -8,7 +8,7 @@ Usage: songserver.py PORT [SONG_FILE]   (SONG_FILE defaults to songs.txt beside 
 
 The song file has one song a line, tab-separated:
 kind(data|site)  added(yyyyMMddHHmmss)  tj  ky  title  singer  lyric  type  memo
-A number may be empty; a memo's line breaks are written as //.
+A number may be empty; a memo's line breaks are written as //. The file is read at each request.
 """
 import os
 import sys
@@ -71,9 +71,9 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         q = {k: v[0] for k, v in parse_qs(url.query, keep_blank_values=True).items()}
         if '/searchlist/' in url.path:
-            lines = searchlist(self.server.songs, q)
+            lines = searchlist(load(self.server.path), q)
         elif '/songupdate/' in url.path:
-            lines = songupdate(self.server.songs, q)
+            lines = songupdate(load(self.server.path), q)
         else:
             self.send_error(404)
             return
@@ -94,5 +94,5 @@ if __name__ == '__main__':
     port = int(sys.argv[1])
     path = sys.argv[2] if len(sys.argv) > 2 else os.path.join(os.path.dirname(os.path.abspath(__file__)), 'songs.txt')
     server = ThreadingHTTPServer(('127.0.0.1', port), Handler)
-    server.songs = load(path)
+    server.path = path
     server.serve_forever()

@@ -67,6 +67,8 @@ namespace BestSinger.Tests
             ListViewItem item = lsv.Items.Cast<ListViewItem>().First(i => i.SubItems[column].Text == text);
             item.Focused = true;
             item.Selected = true;
+            if (!lsv.IsHandleCreated)
+                Call(lsv, "OnSelectedIndexChanged", EventArgs.Empty);
         }
 
         public static List<string[]> Rows(ListView lsv)
