@@ -95,16 +95,19 @@ namespace BestSinger.Tests
             Main main = Start();
             int tab = -1;
             string version = null, history = null;
+            bool logo = false;
             Dialogs(() => Click(main, "mniOption_Click"), f =>
             {
                 tab = Get<TabControl>(f, "tbcMain").SelectedIndex;
                 version = Get<Label>(f, "lblVersion").Text;
                 history = Get<TextBox>(f, "txtHistory").Text;
+                logo = Get<PictureBox>(f, "pictureBox1").Image != null;
                 f.Close();
             });
             Assert.Equal(0, tab);
             Assert.Equal("v" + Common.Version + " #" + Common.BuildNumber, version);
             Assert.Contains("v" + Common.Version, history);
+            Assert.True(logo);
 
             Dialogs(() => Click(main, "mniSongUpdate_Click"), f => { tab = Get<TabControl>(f, "tbcMain").SelectedIndex; f.Close(); });
             Assert.Equal(2, tab);
