@@ -631,7 +631,10 @@ namespace BestSinger
                 #endregion
 
                 // 프로그래스바 및 선택정보 초기화
-                this.Invoke(new Action<object>(EndLocalUpdate), new object[] { 0 });
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke(new Action<object>(EndLocalUpdate), new object[] { 0 });
+                }
             }
             else
             {
@@ -862,7 +865,10 @@ namespace BestSinger
                 }
 
                 // 작업완료
-                this.Invoke(new Action<object>(EndOnlineUpdate), new object[] { 0 });
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke(new Action<object>(EndOnlineUpdate), new object[] { 0 });
+                }
             }
         }
         #endregion

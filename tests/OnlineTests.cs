@@ -143,6 +143,32 @@ namespace BestSinger.Tests
             Assert.Equal("|0", Common.getConfigValue("SongUpdateDate") + "|" + Common.getConfigValue("SongCountTJ"));
         }
 
+        /// <summary>
+        /// A worker thread's unhandled exception ends the program but not this test host, whose
+        /// runtime is set to let it pass: so the program runs in a process of its own (see
+        /// ClosingProgram). A long song file keeps each page slow, so the window is gone before
+        /// the worker sees the stop.
+        /// </summary>
+        [Fact]
+        public void ClosingTheWindowDuringADownloadStopsItAndTheProgramGoesOn()
+        {
+            string songs = Path.Combine(NewFolder(), "songs.txt");
+            File.WriteAllLines(songs, Enumerable.Range(1, 20000).Select(i => string.Format("data\t20100301120000\t{0}\t{0}\t노래 {0}\t가수\t\t\t", i)));
+            Serve(songs);
+            string folder = NewFolder();
+            ProcessStartInfo start = new ProcessStartInfo("csharp", string.Format("-r:\"{0}\" -e \"BestSinger.Tests.ClosingProgram.Run();\"", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BestSinger.Tests.dll"))) { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["http_proxy"] = ((WebProxy)WebRequest.DefaultWebProxy).Address.ToString();
+            start.EnvironmentVariables["BESTSINGER_FOLDER"] = folder;
+            Process program = Process.Start(start);
+            string output = program.StandardOutput.ReadToEnd();
+            program.WaitForExit();
+
+            Assert.True(program.ExitCode == 0, output.Trim());
+            Common.ProgramPath = folder;
+            Assert.Equal("2", Scalar("SELECT count(*) FROM album"));
+            Assert.Equal("0|0", Scalar("SELECT count(*) FROM song_tj") + "|" + Scalar("SELECT count(*) FROM song_ky"));
+        }
+
         [Fact]
         public void WithoutTheServerBothJobsSayItAndTheProgramGoesOn()
         {
@@ -157,6 +183,35 @@ namespace BestSinger.Tests
             seen = Dialogs(() => Click(main, "mniSongUpdate_Click"), f => { Update(f); f.Close(); }, Ok);
             Assert.Equal(2, seen.Count);
             Assert.Equal("0", Scalar("SELECT count(*) FROM song_tj"));
+        }
+    }
+
+    /// <summary>
+    /// Run by the C# shell, with http_proxy set, for the test that closes 정보/설정 during a download.
+    /// </summary>
+    public static class ClosingProgram
+    {
+        /// <summary>Loads the program with the test assembly's .config (its binding redirects), as the program's own .config does.</summary>
+        public static void Run()
+        {
+            string dll = typeof(ClosingProgram).Assembly.Location;
+            AppDomain.CreateDomain("BestSinger", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(dll), ConfigurationFile = dll + ".config" }).DoCallBack(CloseWhileReceiving);
+        }
+
+        /// <summary>취소 while the songs come in, then 새앨범추가 on the main window.</summary>
+        static void CloseWhileReceiving()
+        {
+            Main main = Start(Environment.GetEnvironmentVariable("BESTSINGER_FOLDER"));
+            Dialogs(() => Click(main, "mniSongUpdate_Click"), f =>
+            {
+                Click(f, "btnUpdate_Click");
+                WaitFor(() => Get<Button>(f, "btnSongUpdateExit").Visible);
+                Click(f, "mniCancel_Click");
+            });
+            DateTime end = DateTime.Now.AddSeconds(2);
+            WaitFor(() => DateTime.Now > end);
+            if (!main.IsDisposed)
+                Click(main, "mniCAlbumAdd_Click");
         }
     }
 }
