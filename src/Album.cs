@@ -142,6 +142,12 @@ namespace BestSinger
 
         private void Save()
         {
+            // Open found no row for the code, so there is nothing to rename.
+            if (this.code == null)
+            {
+                return;
+            }
+
             // An empty title is refused with a message and nothing is written; the dialog is
             // already closing, so the user has to reopen it to retry.
             if (this.txtTitle.Text.Length > 0)

@@ -23,10 +23,11 @@ namespace BestSinger
         /// </summary>
         public static void DBCreate()
         {
-            // isReady becomes true only when the existing file could not be opened and its data
-            // has to be migrated; it then skips the default album and triggers the replay of the
-            // backup.
-            bool isReady = false;
+            // isReady is true when the existing file could not be opened and its data has to be
+            // migrated, or when a backup is left from a replay that did not finish (it is deleted
+            // only once every line is in); it then skips the default album and triggers the
+            // replay of the backup.
+            bool isReady = File.Exists(Common.ProgramPath + @"\bsbackup.bak");
 
             string conn = Common.ConnetcionString;
 
@@ -313,9 +314,9 @@ namespace BestSinger
                         cmd.ExecuteNonQuery();
 
                         // Album : last-Album Select
-                        cmd.CommandText = string.Format("SELECT TOP (1) code FROM album WHERE title = '{0}'", divStr[1]);
-                        // The new album's code is looked up by its title and kept in albumCode,
-                        // which every following S line uses until the next A line.
+                        cmd.CommandText = string.Format("SELECT TOP (1) code FROM album WHERE title = '{0}' ORDER BY code DESC", divStr[1]);
+                        // The new album's code, the highest of those with its title, is kept in
+                        // albumCode, which every following S line uses until the next A line.
                         SqlCeDataReader dr = cmd.ExecuteReader();
                         if (dr.Read())
                         {
@@ -394,7 +395,7 @@ namespace BestSinger
                     + ")";
                 cmd.ExecuteNonQuery();
 
-                cmd.CommandText = "CREATE INDEX ix_song_tj ON song_tj(idx)";
+                cmd.CommandText = "CREATE INDEX ix_song_tj ON song_tj(code)";
                 cmd.ExecuteNonQuery();
 
                 cmd.CommandText = "CREATE INDEX ix_song_tj_title ON song_tj(title)";
@@ -403,7 +404,7 @@ namespace BestSinger
                 cmd.CommandText = "CREATE INDEX ix_song_tj_singer ON song_tj(singer)";
                 cmd.ExecuteNonQuery();
 
-                cmd.CommandText = "CREATE INDEX ix_song_tj_num ON song_ky(num)";
+                cmd.CommandText = "CREATE INDEX ix_song_tj_num ON song_tj(num)";
                 cmd.ExecuteNonQuery();
             }
             catch { } // 에러 무시
@@ -418,11 +419,11 @@ namespace BestSinger
                     + "type nchar(5) NULL, "
                     + "lyric nvarchar(100) NULL, "
                     + "num int NULL, "
-                    + "CONSTRAINT pk_song_tj PRIMARY KEY (code) "
+                    + "CONSTRAINT pk_song_ky PRIMARY KEY (code) "
                     + ")";
                 cmd.ExecuteNonQuery();
 
-                cmd.CommandText = "CREATE INDEX ix_song_ky ON song_ky(idx)";
+                cmd.CommandText = "CREATE INDEX ix_song_ky ON song_ky(code)";
                 cmd.ExecuteNonQuery();
 
                 cmd.CommandText = "CREATE INDEX ix_song_ky_title ON song_ky(title)";

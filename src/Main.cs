@@ -164,7 +164,7 @@ namespace BestSinger {
 				WebRequest request = null;
 				try {
                     uri = String.Format("http://sing.brarivel.co.kr/msong/ver/searchlist/{0}.php?corp={1}&type={2}&txt={3}&page={4}&slike={5}&otype={6}", Common.WebDataBuildNumber("searchlist"),
-                                net_corp, type, txtSearchSearchText.Text, page.ToString(), slike, Common.SearchOnlineType);
+                                net_corp, type, Uri.EscapeDataString(txtSearchSearchText.Text), page.ToString(), slike, Common.SearchOnlineType);
 
 					request = WebRequest.Create(uri);
 					request.Method = "POST";
@@ -237,7 +237,7 @@ namespace BestSinger {
 				dr.Close();
 				cn.Close();
 
-				if (lsvSearchSearchList.Items.Count != 0 && strLastValue == "")
+				if (lsvSearchSearchList.Items.Count != 0 && page == 0)
 				    lsvSearchSearchList.Items[0].Selected = true;
 
 				if (cnt < 50) { // TOP 값 50보다 적으면
@@ -288,10 +288,10 @@ namespace BestSinger {
 			last_corpstr = corpstr;
 			last_typestr = typestr;
 			last_txt = txt;
-			if(last_order != order || last_order_asc == "desc")
+			if(last_order != order)
 				desc = "";
 			else
-				desc = "desc";
+				desc = last_order_asc;
 			last_order = order;
 			last_order_asc = desc;
 
@@ -571,7 +571,7 @@ namespace BestSinger {
 			cmd.Connection = cn;
 			string title = "";
 			int cnt = 1;
-			SqlCeDataReader dr;
+			SqlCeDataReader dr = null;
 			do {
 				if(cnt <= 1) {
 					title = name;
@@ -579,6 +579,8 @@ namespace BestSinger {
 					title = name + cnt.ToString();
 				}
 				cnt++;
+				if(dr != null)
+					dr.Close();
 				cmd.CommandText = String.Format("SELECT TOP (1) code FROM album WHERE title = '{0}'", title);
 				dr = cmd.ExecuteReader();
 			} while(dr.Read());
@@ -650,6 +652,7 @@ namespace BestSinger {
 				string albumCode = "";
 				string[] slist;
 				char[] delimiter = {'/', '/'};
+				try {
 				while(!sr.EndOfStream) {
 					// 베싱 앨범파일 읽기
 					if(openAlbumDialog.FilterIndex == 1) {
@@ -659,7 +662,7 @@ namespace BestSinger {
 							slist[1] = NewAlbumName(slist[1].Replace("'", "''").Trim());
 							cmd.CommandText = String.Format("INSERT INTO album(title) VALUES('{0}')", slist[1]);
 							cmd.ExecuteNonQuery();
-							cmd.CommandText = String.Format("SELECT TOP (1) code FROM album WHERE title = '{0}'", slist[1]);
+							cmd.CommandText = String.Format("SELECT TOP (1) code FROM album WHERE title = '{0}' ORDER BY code DESC", slist[1]);
 							dr = cmd.ExecuteReader();
 							if(dr.Read())
 								albumCode = dr[0].ToString();
@@ -682,7 +685,7 @@ namespace BestSinger {
 							slist[1] = NewAlbumName(slist[1].Replace("'", "''").Trim());
 							cmd.CommandText = String.Format("INSERT INTO album(title) VALUES('{0}')", slist[1]);
 							cmd.ExecuteNonQuery();
-							cmd.CommandText = String.Format("SELECT TOP (1) code FROM album WHERE title = '{0}'", slist[1]);
+							cmd.CommandText = String.Format("SELECT TOP (1) code FROM album WHERE title = '{0}' ORDER BY code DESC", slist[1]);
 							dr = cmd.ExecuteReader();
 							if(dr.Read())
 								albumCode = dr[0].ToString();
@@ -704,6 +707,12 @@ namespace BestSinger {
 							InsertSong(cmd, slist[1], slist[2], slist[3], slist[4], slist[5], slist[6], slist[7], albumCode); // slist[5] tj, slist[6] ky, slist[7] memo
 						}
 					}
+				}
+				} catch {
+					// 읽지 못한 파일: 파일과 연결을 닫고 아무것도 저장하지 않음
+					sr.Close();
+					cn.Close();
+					throw;
 				}
 				sr.Close();
 				fs.Close();
@@ -811,6 +820,8 @@ namespace BestSinger {
 					order = "ky";
 				}
 			}
+			if(order == last_order)
+				last_order_asc = (last_order_asc == "desc") ? "" : "desc";
 			SongList(last_album, last_corpstr, last_typestr, last_txt, order);
 		}
 

@@ -526,6 +526,8 @@ namespace BestSinger
                 // 텍스트값 처리를 위한 클래스 사용
                 TextInfo myTI = cultureInfo.TextInfo;
 
+                try
+                {
                 #region - // 데이터처리 -
                 
                 while (sr.EndOfStream == false)
@@ -623,12 +625,22 @@ namespace BestSinger
                 if (this.SongUpdateExit != true)
                 {
                     File.Delete(Common.ProgramPath + "\\song.asd");
-                }
 
-                // 트랜잭션 동시 저장
-                trans.Commit();
-                conn.Close();
+                    // 트랜잭션 동시 저장 (중지하면 저장하지 않음)
+                    trans.Commit();
+                }
                 #endregion
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("업데이트 파일을 읽지 못했습니다. 다시 시도하시기 바랍니다.", "업데이트 실패");
+                }
+                finally
+                {
+                    // 버퍼, 연결 닫기 (저장하지 않은 것은 취소)
+                    sr.Close();
+                    conn.Close();
+                }
 
                 // 프로그래스바 및 선택정보 초기화
                 if (this.IsHandleCreated)
@@ -932,10 +944,11 @@ namespace BestSinger
         /// <returns>true : 모두삭제, false : 실패</returns>
         private static bool SongClear()
         {
+            // 데이터베이스 연결
+            SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
+
             try
             {
-                // 데이터베이스 연결
-                SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
                 conn.Open();
 
                 // 커맨드 생성
@@ -991,6 +1004,7 @@ namespace BestSinger
             }
             catch (Exception)
             {
+                conn.Close();
                 return false;
             }
         }        

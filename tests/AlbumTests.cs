@@ -30,6 +30,11 @@ namespace BestSinger.Tests
             seen = Dialogs(() => Click(main, "mniCAlbumEdit_Click"), f => { Text(f, "txtTitle", ""); Click(f, "mniOk_Click"); }, Ok);
             Assert.Equal(new[] { "트로트", "이름을 입력해주셔야 합니다." }, seen);
             Assert.Equal(new[] { "내 앨범", "새앨범", "트로트" }, Albums(main));
+
+            Pick(main, "lsvAlbumList", 0, "새앨범");
+            Rows("DELETE FROM album WHERE title = '새앨범'");
+            Dialogs(() => Click(main, "mniCAlbumEdit_Click"), f => { Text(f, "txtTitle", "발라드"); Click(f, "mniOk_Click"); });
+            Assert.Equal(new[] { "내 앨범", "트로트" }, Albums(main));
         }
 
         [Fact]
@@ -77,15 +82,16 @@ namespace BestSinger.Tests
         {
             Main main = Start();
             string file = Path.Combine(Common.ProgramPath, "old.mss");
-            File.WriteAllLines(file, new[] { "1##미사 앨범", "2##제목##가수######1##123##456##첫줄//둘째줄", "2##번호없음##가수2############" });
+            File.WriteAllLines(file, new[] { "1##미사 앨범", "2##제목##가수######1##123##456##첫줄//둘째줄", "2##번호없음##가수2############", "1##미사 앨범", "2##둘째 앨범 노래##가수3############" });
             OpenFileDialog dialog = Get<OpenFileDialog>(main, "openAlbumDialog");
             dialog.FilterIndex = 2;
 
             Dialogs(() => Click(main, "btnAlbumLoad_Click"), Choose(dialog, file));
 
-            Assert.Equal(new[] { "내 앨범", "미사 앨범" }, Albums(main));
+            Assert.Equal(new[] { "내 앨범", "미사 앨범" }, Albums(main).Take(2));
             Assert.Equal(new[] { "제목|가수|첫줄|123|456|첫줄\r\n둘째줄", "번호없음|가수2||||" },
                 Rows("SELECT title, singer, lyric, tj, ky, memo FROM song WHERE albumCode = 2 ORDER BY code").Select(r => string.Join("|", r)));
+            Assert.Equal("둘째 앨범 노래", Scalar("SELECT title FROM song WHERE albumCode = 3"));
         }
     }
 }

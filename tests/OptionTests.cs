@@ -118,5 +118,28 @@ namespace BestSinger.Tests
             Assert.Equal("첫 노래|900", string.Join("|", Rows("SELECT title, num FROM song_ky").Single()));
             Assert.Equal("20240102030405|2|1", string.Join("|", Config("SongUpdateDate"), Config("SongCountTJ"), Config("SongCountKY")));
         }
+
+        [Fact]
+        public void ASongFileThatCannotBeReadIsReportedAndKept()
+        {
+            Main main = Start();
+            string file = Path.Combine(Common.ProgramPath, "song.asd");
+            File.WriteAllLines(file, new[] { Common.EncryptString("count`2", Common.DBPasswordByte), Common.EncryptString("tj`노래`가수`1`발라드`가사", Common.DBPasswordByte), "깨진 줄" });
+
+            var seen = Dialogs(() => Click(main, "mniSongUpdate_Click"), f =>
+            {
+                Label date = Get<Label>(f, "lblUpdateDate");
+                date.Text = "?";
+                Click(f, "btnUpdate_Click");
+                WaitFor(() => date.Text != "?" && !Get<Timer>(f, "timer").Enabled);
+                f.Close();
+            }, Yes, Ok);
+
+            Assert.Equal("업데이트 파일을 읽지 못했습니다. 다시 시도하시기 바랍니다.", seen[2]);
+            Assert.True(File.Exists(file));
+            Assert.Equal("0", Scalar("SELECT count(*) FROM song_tj"));
+            Click(main, "mniCAlbumAdd_Click");
+            Assert.Equal("2", Scalar("SELECT count(*) FROM album"));
+        }
     }
 }

@@ -80,9 +80,13 @@ namespace BestSinger.Tests
         {
             Main main = StartWithSongs();
             Rows("INSERT INTO song(title, singer, tj, albumCode) VALUES('다른 노래', '가가수', 300, 1)");
+            Click(main, "btnSongSearch_Click");
+            Assert.Equal(new[] { "100 가을 편지", "300 다른 노래", "200 봄 노래" }, Songs(main));
             Call(main, "lsvSongList_ColumnClick", null, new ColumnClickEventArgs(2));
             Assert.Equal(new[] { "300 다른 노래", "100 가을 편지", "200 봄 노래" }, Songs(main));
             Call(main, "lsvSongList_ColumnClick", null, new ColumnClickEventArgs(2));
+            Assert.Equal(new[] { "200 봄 노래", "100 가을 편지", "300 다른 노래" }, Songs(main));
+            Click(main, "btnSongSearch_Click");
             Assert.Equal(new[] { "200 봄 노래", "100 가을 편지", "300 다른 노래" }, Songs(main));
             Call(main, "lsvSongList_ColumnClick", null, new ColumnClickEventArgs(0));
             Assert.Equal(new[] { "100 가을 편지", "200 봄 노래", "300 다른 노래" }, Songs(main));

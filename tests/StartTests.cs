@@ -59,8 +59,10 @@ namespace BestSinger.Tests
                 "CREATE TABLE song(code int NOT NULL IDENTITY(1,1), title nvarchar(170) NOT NULL, singer nvarchar(110), lyric nvarchar(100), type nchar(5), tj int, ky int, memo ntext, album_code int NOT NULL, CONSTRAINT pk_song PRIMARY KEY (code))",
                 "INSERT INTO album(title) VALUES('발라드')",
                 "INSERT INTO album(title) VALUES('댄스')",
+                "INSERT INTO album(title) VALUES('발라드')",
                 "INSERT INTO song(title, singer, lyric, type, tj, ky, memo, album_code) VALUES('첫 노래', '가수', '가사', '발라드', 123, 456, 'a\r\nb', 1)",
-                "INSERT INTO song(title, singer, lyric, type, tj, ky, memo, album_code) VALUES('둘째 노래', '가수2', '', '', 789, NULL, '', 2)" })
+                "INSERT INTO song(title, singer, lyric, type, tj, ky, memo, album_code) VALUES('둘째 노래', '가수2', '', '', 789, NULL, '', 2)",
+                "INSERT INTO song(title, tj, album_code) VALUES('셋째 노래', 5, 3)" })
             {
                 cmd.CommandText = sql;
                 cmd.ExecuteNonQuery();
@@ -71,9 +73,26 @@ namespace BestSinger.Tests
 
             Assert.False(File.Exists(Path.Combine(folder, "bsbackup.bak")));
             Assert.Equal("2", Common.DBVersion);
-            Assert.Equal(new[] { "발라드|첫 노래|123|456|a\r\nb", "댄스|둘째 노래|789||" },
-                Rows("SELECT a.title, s.title, s.tj, s.ky, s.memo FROM song s JOIN album a ON a.code = s.albumCode ORDER BY s.code").Select(r => string.Join("|", r)));
+            Assert.Equal(new[] { "1|발라드|첫 노래|123|456|a\r\nb", "2|댄스|둘째 노래|789||", "3|발라드|셋째 노래|5||" },
+                Rows("SELECT a.code, a.title, s.title, s.tj, s.ky, s.memo FROM song s JOIN album a ON a.code = s.albumCode ORDER BY s.code").Select(r => string.Join("|", r)));
             Assert.Throws<System.InvalidOperationException>(() => new SqlCeConnection(v1).Open());
+        }
+
+        /// <summary>A replay that failed leaves the recreated, empty data file and the backup beside it.</summary>
+        [Fact]
+        public void AReplayThatDidNotFinishIsTakenUpAtTheNextStart()
+        {
+            string folder = NewFolder();
+            Common.ProgramPath = folder;
+            Common.DBVersion = "2";
+            new SqlCeEngine(Common.ConnetcionString).CreateDatabase();
+            File.WriteAllLines(Path.Combine(folder, "bsbackup.bak"), new[] { "A`발라드", "S`첫 노래`가수`가사`발라드`123`456`" }, System.Text.Encoding.Default);
+
+            Main main = Start(folder);
+
+            Assert.False(File.Exists(Path.Combine(folder, "bsbackup.bak")));
+            Assert.Equal(new[] { "발라드" }, Rows(Get<ListView>(main, "lsvAlbumList")).Select(r => r[0]));
+            Assert.Equal("첫 노래", Rows(Get<ListView>(main, "lsvSongList")).Single()[1]);
         }
 
         [Fact]
