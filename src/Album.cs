@@ -122,7 +122,7 @@ namespace BestSinger
         {
             this.main = main;
 
-            SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
             con.Open();
             SqlCeCommand cmd = new SqlCeCommand();
             cmd.Connection = con;
@@ -152,7 +152,7 @@ namespace BestSinger
             // already closing, so the user has to reopen it to retry.
             if (this.txtTitle.Text.Length > 0)
             {
-                SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+                SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
                 con.Open();
                 SqlCeCommand cmd = new SqlCeCommand();
                 cmd.Connection = con;

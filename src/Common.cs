@@ -44,7 +44,7 @@ namespace BestSinger
         /// <summary>
         /// 연결 문자열 (v1 데이터베이스는 암호 없음)
         /// </summary>
-        public static string ConnetcionString
+        public static string ConnectionString
         {
             get
             {
@@ -103,7 +103,7 @@ namespace BestSinger
         {
             string value = "";
 
-            SqlCeConnection con = new SqlCeConnection(ConnetcionString);
+            SqlCeConnection con = new SqlCeConnection(ConnectionString);
             con.Open();
             SqlCeCommand cmd = new SqlCeCommand();
             cmd.Connection = con;

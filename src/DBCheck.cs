@@ -29,7 +29,7 @@ namespace BestSinger
             // replay of the backup.
             bool isReady = File.Exists(Common.ProgramPath + @"\bsbackup.bak");
 
-            string conn = Common.ConnetcionString;
+            string conn = Common.ConnectionString;
 
             // Song.sdf 확인 (v2 이전 버전 이름)
             if (System.IO.File.Exists(Common.ProgramPath + @"\Song.sdf"))
@@ -55,7 +55,7 @@ namespace BestSinger
                 }
             }
 
-            SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
             SqlCeCommand cmd = null;
 
             // DB Connection
@@ -70,10 +70,10 @@ namespace BestSinger
             catch (Exception)
             {
                 isReady = true;
-                // Common.DBVersion is set to "1" before Common.ConnetcionString is read again for
+                // Common.DBVersion is set to "1" before Common.ConnectionString is read again for
                 // this reopen, and to "2" before the following one.
                 Common.DBVersion = "1";
-                con = new SqlCeConnection(Common.ConnetcionString);
+                con = new SqlCeConnection(Common.ConnectionString);
                 con.Open();
                 cmd = new SqlCeCommand();
                 cmd.Connection = con;
@@ -125,12 +125,12 @@ namespace BestSinger
                 Common.DBVersion = "2";
 
                 // DB Create
-                SqlCeEngine eng = new SqlCeEngine(Common.ConnetcionString);
+                SqlCeEngine eng = new SqlCeEngine(Common.ConnectionString);
                 // The recreated file is empty, and the shared creation steps below add its tables,
                 // so the replay has to come after them.
                 eng.CreateDatabase();
 
-                con = new SqlCeConnection(Common.ConnetcionString);
+                con = new SqlCeConnection(Common.ConnectionString);
                 con.Open();
                 cmd = new SqlCeCommand();
                 cmd.Connection = con;
@@ -370,7 +370,7 @@ namespace BestSinger
         public static void DBCreateCorp()
         {
             // Works on its own connection and transaction, independent of DBCreate.
-            SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
             con.Open();
             SqlCeCommand cmd = new SqlCeCommand();
             cmd.Connection = con;

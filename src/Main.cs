@@ -199,7 +199,7 @@ namespace BestSinger {
 				}
 			// 베싱 목록
 			} else {
-				SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+				SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 				cn.Open();
 				SqlCeCommand cmd = new SqlCeCommand();
 				cmd.Connection = cn;
@@ -295,7 +295,7 @@ namespace BestSinger {
 			last_order = order;
 			last_order_asc = desc;
 
-			SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+			SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 			cn.Open();
 			SqlCeCommand cmd = new SqlCeCommand();
 			cmd.Connection = cn;
@@ -374,7 +374,7 @@ namespace BestSinger {
 			lsvAlbumList.Items.Clear();
 			cbbSearchAddAlbum.Items.Clear();
 
-			SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+			SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 			cn.Open();
 			SqlCeCommand cmd = new SqlCeCommand();
 			cmd.Connection = cn;
@@ -402,7 +402,7 @@ namespace BestSinger {
 
 		private void btnSearchAddSong_Click(object sender, System.EventArgs e) {
 			if(lsvSearchSearchList.Items.Count > 0 && lsvSearchSearchList.FocusedItem != null) {
-				SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+				SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 				cn.Open();
 				SqlCeCommand cmd = new SqlCeCommand();
 				cmd.Connection = cn;
@@ -485,7 +485,7 @@ namespace BestSinger {
 
 		private void mniCSongDelSong_Click(object sender, System.EventArgs e) {
 			if(lsvSongList.Items.Count > 0 && lsvSongList.FocusedItem != null) {
-				SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+				SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 				cn.Open();
 				SqlCeCommand cmd = new SqlCeCommand();
 				cmd.Connection = cn;
@@ -530,7 +530,7 @@ namespace BestSinger {
 				DialogResult dlResult = MessageBox.Show("앨범을 삭제하면 앨범내에 노래도 모두 삭제됩니다.\r\n\r\n 삭제하시겠습니까?", "앨범 삭제", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 				if(dlResult == DialogResult.Yes) {
 					if(lsvAlbumList.Items.Count > 0 && lsvAlbumList.FocusedItem != null) {
-						SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+						SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 						cn.Open();
 						SqlCeCommand cmd = new SqlCeCommand();
 						cmd.Connection = cn;
@@ -551,7 +551,7 @@ namespace BestSinger {
 		}
 
 		private void mniCAlbumAdd_Click(object sender, System.EventArgs e) {
-			SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+			SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 			cn.Open();
 			SqlCeCommand cmd = new SqlCeCommand();
 			cmd.Connection = cn;
@@ -565,7 +565,7 @@ namespace BestSinger {
 		}
 
 		private string NewAlbumName(string name) {
-			SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+			SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 			cn.Open();
 			SqlCeCommand cmd = new SqlCeCommand();
 			cmd.Connection = cn;
@@ -603,7 +603,7 @@ namespace BestSinger {
 
 		private void btnAlbumSave_Click(object sender, System.EventArgs e) {
 			if(lsvAlbumList.Items.Count > 0 && lsvAlbumList.FocusedItem != null) {
-				SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+				SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 				cn.Open();
 				SqlCeCommand cmd = new SqlCeCommand();
 				cmd.Connection = cn;
@@ -642,7 +642,7 @@ namespace BestSinger {
 			if(openAlbumDialog.ShowDialog() == DialogResult.OK) {
 				FileStream fs = File.OpenRead(openAlbumDialog.FileName);
 				StreamReader sr = new StreamReader(fs, Encoding.Default);
-				SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+				SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 				cn.Open();
 				SqlCeCommand cmd = new SqlCeCommand();
 				cmd.Connection = cn;
@@ -741,7 +741,7 @@ namespace BestSinger {
 					reserve = "Y";
 				}
 
-				SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+				SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 				cn.Open();
 				SqlCeCommand cmd = new SqlCeCommand();
 				cmd.Connection = cn;
@@ -758,7 +758,7 @@ namespace BestSinger {
 		}
 
 		private void mniSongExit_Click(object sender, System.EventArgs e) {
-			SqlCeConnection cn = new SqlCeConnection(Common.ConnetcionString);
+			SqlCeConnection cn = new SqlCeConnection(Common.ConnectionString);
 			cn.Open();
 			SqlCeCommand cmd = new SqlCeCommand();
 			cmd.Connection = cn;

@@ -491,7 +491,7 @@ namespace BestSinger
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
 
                 // 데이터베이스 연결
-                SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
+                SqlCeConnection conn = new SqlCeConnection(Common.ConnectionString);
                 conn.Open();
 
                 // 커맨드 생성
@@ -691,7 +691,7 @@ namespace BestSinger
             this.SongUpdateExit = false;
 
             // 데이터 처리를 위해 
-            SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection conn = new SqlCeConnection(Common.ConnectionString);
             conn.Open();
 
             SqlCeCommand cmd = new SqlCeCommand();
@@ -945,7 +945,7 @@ namespace BestSinger
         private static bool SongClear()
         {
             // 데이터베이스 연결
-            SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection conn = new SqlCeConnection(Common.ConnectionString);
 
             try
             {
@@ -1105,7 +1105,7 @@ namespace BestSinger
             StreamWriter sw = new StreamWriter(fs, Encoding.Default);
 
             // 데이터베이스 연결
-            SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection conn = new SqlCeConnection(Common.ConnectionString);
             conn.Open();
 
             // 커맨드 생성
@@ -1189,7 +1189,7 @@ namespace BestSinger
             try
             {
                 // 데이터베이스 연결
-                SqlCeConnection conn = new SqlCeConnection(Common.ConnetcionString);
+                SqlCeConnection conn = new SqlCeConnection(Common.ConnectionString);
                 conn.Open();
 
                 // 커맨드 생성

@@ -159,7 +159,7 @@ namespace BestSinger
         {
             this.main = main;
 
-            SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
             con.Open();
             SqlCeCommand cmd = new SqlCeCommand();
             cmd.Connection = con;
@@ -191,7 +191,7 @@ namespace BestSinger
         /// </summary>
         private void AlbumList(string albumCode)
         {
-            SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+            SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
             con.Open();
             SqlCeCommand cmd = new SqlCeCommand();
             cmd.Connection = con;
@@ -216,7 +216,7 @@ namespace BestSinger
             // An empty title is refused with a message and nothing is written.
             if (this.txtTitle.Text.Trim().Length > 0)
             {
-                SqlCeConnection con = new SqlCeConnection(Common.ConnetcionString);
+                SqlCeConnection con = new SqlCeConnection(Common.ConnectionString);
                 con.Open();
                 SqlCeCommand cmd = new SqlCeCommand();
                 cmd.Connection = con;

@@ -85,7 +85,7 @@ namespace BestSinger.Tests
             string folder = NewFolder();
             Common.ProgramPath = folder;
             Common.DBVersion = "2";
-            new SqlCeEngine(Common.ConnetcionString).CreateDatabase();
+            new SqlCeEngine(Common.ConnectionString).CreateDatabase();
             File.WriteAllLines(Path.Combine(folder, "bsbackup.bak"), new[] { "A`발라드", "S`첫 노래`가수`가사`발라드`123`456`" }, System.Text.Encoding.Default);
 
             Main main = Start(folder);
