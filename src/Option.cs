@@ -353,9 +353,9 @@ namespace BestSinger
         private bool SongUpdateExit = false;
 
         /// <summary>
-        /// 프로그래스바 %값 초기 수치
+        /// 프로그래스바 현재값 초기 수치
         /// </summary>
-        private int mProgressPercent = 0;
+        private int mProgressValue = 0;
         
         /// <summary>
         /// 프로그래스바 맥스값 초기 수치
@@ -477,7 +477,7 @@ namespace BestSinger
         }
         #endregion
 
-        #region - 함수 - SongUpdateFile -
+        #region - 함수 - SongUpdateLocal -
         /// <summary>
         /// 노래방 자료 업데이트(파일)
         /// </summary>
@@ -518,7 +518,7 @@ namespace BestSinger
                 this.SongUpdateExit = false;
 
                 // 프로그레스카운트
-                mProgressPercent = 0;
+                mProgressValue = 0;
 
                 // 지역화설정 확인
                 CultureInfo cultureInfo = CultureInfo.CurrentCulture;
@@ -560,7 +560,7 @@ namespace BestSinger
                         cmd.Parameters.Clear();
 
                         // 프로그레스 카운트
-                        mProgressPercent++;
+                        mProgressValue++;
                     }
                     // 2. 카운트 설정
                     else if (strDiv[0] == "count")
@@ -680,8 +680,8 @@ namespace BestSinger
 
             // 건수처리용
             int receiveCount = 0;
-            int songCountKY = 0;
             int songCount = 0;
+            int i = 0;
             string[] songType =  new string[2];
 
             // 현재현황 문자
@@ -774,7 +774,7 @@ namespace BestSinger
                                 }
 
                                 // 프로그레스 카운트
-                                mProgressPercent = receiveCount++;
+                                mProgressValue = receiveCount++;
                             }
                         }
 
@@ -798,38 +798,38 @@ namespace BestSinger
                     if (this.SongUpdateExit == false) 
                     {
                         // 건수 구하기
-                        for (songCount = 0; songCount < 2; songCount++)
+                        for (i = 0; i < 2; i++)
                         {
-                            if (songCount == 1)
+                            if (i == 1)
                             {
-                                songType[songCount] = "tj";
+                                songType[i] = "tj";
                             }
                             else
                             {
-                                songType[songCount] = "ky";
+                                songType[i] = "ky";
                             }
 
-                            cmd.CommandText = string.Format("SELECT count(*) FROM song_{0}", songType[songCount]);
+                            cmd.CommandText = string.Format("SELECT count(*) FROM song_{0}", songType[i]);
                             SqlCeDataReader sdr = cmd.ExecuteReader();
                             if (sdr.Read())
                             {
                                 // 카운트 수치     
-                                songCountKY = int.Parse(sdr[0].ToString());
+                                songCount = int.Parse(sdr[0].ToString());
                             }
                             sdr.Close();
 
                             // 데이터베이스 건수 적용
-                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCountKY, myTI.ToUpper(songType[songCount]));
+                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, myTI.ToUpper(songType[i]));
                             cmd.ExecuteNonQuery();
 
                             // 전역변수 건수 적용
-                            if (songType[songCount] == "tj")
+                            if (songType[i] == "tj")
                             {
-                                Common.SongCountTJ = songCountKY.ToString();
+                                Common.SongCountTJ = songCount.ToString();
                             }
                             else
                             {
-                                Common.SongCountKY = songCountKY.ToString();
+                                Common.SongCountKY = songCount.ToString();
                             }
                         }
                     }
@@ -922,16 +922,16 @@ namespace BestSinger
             lock (this)
             {
                 // 프로그래스 카운트가 맥스값보다 큰 경우
-                if (mProgressPercent > mProgressMax)
+                if (mProgressValue > mProgressMax)
                 {
-                    mProgressPercent = mProgressMax;
+                    mProgressValue = mProgressMax;
                 }
 
                 // 프로그래스바 값 처리
-                pgbSongUpdate.Value = mProgressPercent;
+                pgbSongUpdate.Value = mProgressValue;
 
                 // 텍스트 처리
-                lblUpdateDate.Text = string.Format("받아오기 진행중...\r\n{0} / {1}", mProgressPercent, mProgressMax);
+                lblUpdateDate.Text = string.Format("받아오기 진행중...\r\n{0} / {1}", mProgressValue, mProgressMax);
             }
         }
         #endregion
@@ -1136,7 +1136,7 @@ namespace BestSinger
             sw.WriteLine(Common.EncryptString("count`" + i.ToString(), Common.DBPasswordByte));
 
             // 형 선언
-            string wirteString = "";
+            string writeString = "";
             string type = "";
 
             // 데이터 가져오기
@@ -1156,10 +1156,10 @@ namespace BestSinger
                 while (sdr.Read())
                 {
                     // 데이터 정리 후 
-                    wirteString = string.Format("{0}`{1}`{2}`{3}`{4}`{5}", type, sdr[0].ToString().Trim(), sdr[1].ToString().Trim(), sdr[2].ToString().Trim(), sdr[3].ToString().Trim(), sdr[4].ToString().Trim());
+                    writeString = string.Format("{0}`{1}`{2}`{3}`{4}`{5}", type, sdr[0].ToString().Trim(), sdr[1].ToString().Trim(), sdr[2].ToString().Trim(), sdr[3].ToString().Trim(), sdr[4].ToString().Trim());
 
                     // 파일 출력
-                    sw.WriteLine(Common.EncryptString(wirteString, Common.DBPasswordByte));
+                    sw.WriteLine(Common.EncryptString(writeString, Common.DBPasswordByte));
                 }
                 sdr.Close();
             }
