@@ -92,7 +92,7 @@ namespace BestSinger
                 StreamWriter sw = new StreamWriter(fsw, Encoding.Default);
 
                 // (S) : 노래, (A) : 앨범
-                cmd.CommandText = string.Format("SELECT code, title FROM album");
+                cmd.CommandText = "SELECT code, title FROM album";
                 SqlCeDataReader drAlbum = cmd.ExecuteReader();
                 while (drAlbum.Read())
                 {
@@ -333,8 +333,8 @@ namespace BestSinger
                         // An empty tj or ky becomes the bare literal null, because these int
                         // values are placed without quotes; for example, tj "" and ky "123" are
                         // inserted as null, 123.
-                        if (divStr[5].ToString() == "") divStr[5] = "null";
-                        if (divStr[6].ToString() == "") divStr[6] = "null";
+                        if (divStr[5] == "") divStr[5] = "null";
+                        if (divStr[6] == "") divStr[6] = "null";
                         divStr[7] = divStr[7].Replace("'", "''").Replace("//", "\r\n").Trim();
 
                         // Song

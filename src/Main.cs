@@ -491,7 +491,6 @@ namespace BestSinger {
 				cmd.Connection = cn;
 				SqlCeTransaction tr = cn.BeginTransaction();
 				cmd.Transaction = tr;
-				ItemObject album = (ItemObject)cbbSearchAddAlbum.SelectedItem;
 	
 				cmd.CommandText = String.Format("DELETE FROM song WHERE code = {0}", lsvSongList.FocusedItem.SubItems[4].Text);
 				cmd.ExecuteNonQuery();
@@ -671,9 +670,9 @@ namespace BestSinger {
 							slist[1] = slist[1].Trim(); // title
 							slist[2] = slist[2].Trim(); // singer
 							slist[3] = slist[3].Trim(); // lyric
-							if(slist[5].ToString() == "")
+							if(slist[5] == "")
 								slist[5] = "null";
-							if(slist[6].ToString() == "")
+							if(slist[6] == "")
 								slist[6] = "null";
 							slist[7] = slist[7].Replace("//", "\r\n").Trim(); // memo
 							InsertSong(cmd, slist[1], slist[2], slist[3], slist[4], slist[5], slist[6], slist[7], albumCode); // slist[5] tj, slist[6] ky, slist[7] memo
@@ -695,11 +694,11 @@ namespace BestSinger {
 							slist[2] = slist[2].Trim(); // singer
 							slist[3] = slist[8].Trim().Split(delimiter)[0]; // lyric
 							slist[4] = ""; // type
-							if(slist[5].ToString() == "") {
+							if(slist[5] == "") {
 								slist[5] = "null";
 							} else
 								slist[5] = slist[6];
-							if(slist[6].ToString() == "") {
+							if(slist[6] == "") {
 								slist[6] = "null";
 							} else
 								slist[6] = slist[7];
@@ -747,7 +746,6 @@ namespace BestSinger {
 				cmd.Connection = cn;
 				SqlCeTransaction tr = cn.BeginTransaction();
 				cmd.Transaction = tr;
-				ItemObject album = (ItemObject)cbbSearchAddAlbum.SelectedItem;
 
 				cmd.CommandText = String.Format("UPDATE song SET isReserve = '{0}' WHERE code = {1}", reserve, lsvSongList.FocusedItem.SubItems[4].Text);
 				cmd.ExecuteNonQuery();

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using System.Text.RegularExpressions;
-using System.Globalization;
 
 namespace BestSinger
 {
@@ -429,7 +428,7 @@ namespace BestSinger
             {
                 // 탭 3번째로 이동
                 tbcMain.SelectedIndex = 2;
-            };
+            }
             
             // 폼 열기
             this.Open();
@@ -520,12 +519,6 @@ namespace BestSinger
                 // 프로그레스카운트
                 mProgressValue = 0;
 
-                // 지역화설정 확인
-                CultureInfo cultureInfo = CultureInfo.CurrentCulture;
-                
-                // 텍스트값 처리를 위한 클래스 사용
-                TextInfo myTI = cultureInfo.TextInfo;
-
                 try
                 {
                 #region - // 데이터처리 -
@@ -595,7 +588,7 @@ namespace BestSinger
                             sdr.Close();
 
                             // 데이터베이스 건수 적용
-                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, myTI.ToUpper(type));
+                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, type.ToUpper());
                             cmd.ExecuteNonQuery();
 
                             // 전역변수 건수 적용
@@ -701,10 +694,6 @@ namespace BestSinger
             SqlCeTransaction trans = conn.BeginTransaction();
             cmd.Transaction = trans;
 
-            // 대소문자 변화를 읽기 위해
-            CultureInfo cultureInfo = System.Globalization.CultureInfo.CurrentCulture;
-            TextInfo myTI = cultureInfo.TextInfo;
-
             try
             {
                 #region - // 웹으로 받기 및 DB 처리 -
@@ -712,7 +701,7 @@ namespace BestSinger
                 {
                     do
                     {
-                        // Request 를 GET 방식으로 만들기
+                        // Request 를 POST 방식으로 만들기
                         sendString = String.Format("http://sing.songbook.example/msong/ver/songupdate/{0}.php?page={1}&date={2}", Common.WebDataBuildNumber("songupdate" ), page.ToString(), Common.SongUpdateDate);
 
                         req = HttpWebRequest.Create(sendString) as HttpWebRequest;
@@ -819,7 +808,7 @@ namespace BestSinger
                             sdr.Close();
 
                             // 데이터베이스 건수 적용
-                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, myTI.ToUpper(songType[i]));
+                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, songType[i].ToUpper());
                             cmd.ExecuteNonQuery();
 
                             // 전역변수 건수 적용
@@ -1116,7 +1105,7 @@ namespace BestSinger
             int i = 0;
 
             // 자료 건수구하기
-            cmd.CommandText = string.Format("SELECT count(code) FROM song_tj");
+            cmd.CommandText = "SELECT count(code) FROM song_tj";
             SqlCeDataReader sdr = cmd.ExecuteReader();
             if (sdr.Read())
             {
@@ -1124,7 +1113,7 @@ namespace BestSinger
             }
             sdr.Close();
 
-            cmd.CommandText = string.Format("SELECT count(code) FROM song_ky");
+            cmd.CommandText = "SELECT count(code) FROM song_ky";
             sdr = cmd.ExecuteReader();
             if (sdr.Read())
             {
