@@ -675,7 +675,7 @@ namespace BestSinger
             int receiveCount = 0;
             int songCount = 0;
             int i = 0;
-            string[] songType =  new string[2];
+            string songType = "";
 
             // 현재현황 문자
             string nowString = null;
@@ -791,14 +791,14 @@ namespace BestSinger
                         {
                             if (i == 1)
                             {
-                                songType[i] = "tj";
+                                songType = "tj";
                             }
                             else
                             {
-                                songType[i] = "ky";
+                                songType = "ky";
                             }
 
-                            cmd.CommandText = string.Format("SELECT count(*) FROM song_{0}", songType[i]);
+                            cmd.CommandText = string.Format("SELECT count(*) FROM song_{0}", songType);
                             SqlCeDataReader sdr = cmd.ExecuteReader();
                             if (sdr.Read())
                             {
@@ -808,11 +808,11 @@ namespace BestSinger
                             sdr.Close();
 
                             // 데이터베이스 건수 적용
-                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, songType[i].ToUpper());
+                            cmd.CommandText = string.Format("UPDATE config SET value = '{0}' WHERE code = 'SongCount{1}'", songCount, songType.ToUpper());
                             cmd.ExecuteNonQuery();
 
                             // 전역변수 건수 적용
-                            if (songType[i] == "tj")
+                            if (songType == "tj")
                             {
                                 Common.SongCountTJ = songCount.ToString();
                             }
